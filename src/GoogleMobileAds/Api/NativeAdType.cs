@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Native ad format enum.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// Native ad template type.
+        /// </summary>
+        CustomTemplate
+    }
+}
