@@ -62,12 +62,19 @@ public static class Scenes
     public static SelectLvl SelectLevel() => Panels(new GameObject("SelectLvl").AddComponent<SelectLvl>(), n => n.StartsWith("khoa"));
 
     /// <summary>
-    /// A level's hero with its parts, its level's GameUI and an AudioManager.
+    /// A level: an AudioManager, the level's GameUI and the hero.
     /// </summary>
     public static PlayerController Level(float x = 0)
     {
         Audio();
-        GameUI ui = UI();
+        return Hero(UI(), x);
+    }
+
+    /// <summary>
+    /// The hero with its parts; its game-over and win panels are the GameUI's.
+    /// </summary>
+    public static PlayerController Hero(GameUI ui, float x = 0)
+    {
         var hero = Make("hero", x, 0, "Player", typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(PlayerController));
         var player = hero.GetComponent<PlayerController>();
         Host.SetField(player, "Imghealth", new GameObject("health", typeof(Image)).GetComponent<Image>());
