@@ -77,7 +77,7 @@ public static class Scenes
     {
         var hero = Make("hero", x, 0, "Player", typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(PlayerController));
         var player = hero.GetComponent<PlayerController>();
-        Host.SetField(player, "Imghealth", new GameObject("health", typeof(Image)).GetComponent<Image>());
+        Host.SetField(player, "Imghealth", Make("health", 0, 0, "health", typeof(Image)).GetComponent<Image>());
         player.txtShu = new GameObject("shuriken count", typeof(Text)).GetComponent<Text>();
         player.posShuriken = Child(hero, "posShuriken", 0.5f);
         player.objPower = Child(hero, "objPower", 1f).gameObject;

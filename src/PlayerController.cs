@@ -154,11 +154,10 @@ public class PlayerController : MonoBehaviour
         }
         #endregion
         #region Jump
-        // Space passes this test, but the launch below also needs the UI jump flag and ground
-        // contact.
+        // Space or the UI jump flag launches the hero, once it has ground contact.
         if (Input.GetKey(KeyCode.Space) || jump == true)
         {
-            if (jump == true && isGround)
+            if (isGround)
             {
                 if (!right || !left)
                 {
@@ -270,8 +269,8 @@ public class PlayerController : MonoBehaviour
         
     }
     /// <summary>
-    /// The count drops before the spawn check. From 8, throws 1 to 7 spawn a star, the eighth
-    /// spawns none, and later throws push the count below zero while the label stays "0".
+    /// Each shuriken shown throws one star: from 8, throws 1 to 8 spawn a star, and later throws
+    /// spawn none while the label stays "0".
     /// </summary>
     IEnumerator createShuriken1()
     {
@@ -279,7 +278,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         shurikenInt = shurikenInt - 1;
         txtShu.text = "" + shurikenInt;
-        if (shurikenInt > 0)
+        if (shurikenInt >= 0)
         {
             Instantiate(shuriken1, posShuriken.position, Quaternion.identity);
         }
@@ -295,7 +294,7 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         shurikenInt = shurikenInt - 1;
         txtShu.text = "" + shurikenInt;
-        if (shurikenInt > 0)
+        if (shurikenInt >= 0)
         {
 
             Instantiate(shuriken2, posShuriken.position, Quaternion.identity);
@@ -332,9 +331,8 @@ public class PlayerController : MonoBehaviour
         {
             SetHealth(0.2f);
             ChangeColorBG(gameObject);
-            // Passing the hero's own transform makes both x values equal, so the >= branch runs
-            // and the push is always 1 unit right.
-            Dayluilai(5, transform);
+            // Pushed 1 unit away from the object that hit it.
+            Dayluilai(5, collision.gameObject.transform);
         }
 
     }
@@ -501,8 +499,8 @@ public class PlayerController : MonoBehaviour
         ani.Play("Idle");
     }
     /// <summary>
-    /// Spawns three copies of eff1 at +0, +0.5 and +1.0 on x, 0.15 s apart, each living 0.1 s. The
-    /// scale is set on eff1 before copying so the copies face the right way.
+    /// Spawns copies of eff1, eff2 and eff3 at +0, +0.5 and +1.0 on x, 0.15 s apart, each living
+    /// 0.1 s. The scale is set on each effect before copying so the copies face the right way.
     /// </summary>
     public IEnumerator PlayEffectPowerAt1()
     {
@@ -514,12 +512,12 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(0.15f);
         Vector3 posEff2 = new Vector3(posEff1.x+0.5f, posEff1.y, posEff1.z);
         eff2.transform.localScale = new Vector3(1, 1, 1);
-        GameObject obj2 =Instantiate(eff1, posEff2, Quaternion.identity);
+        GameObject obj2 =Instantiate(eff2, posEff2, Quaternion.identity);
         Destroy(obj2, 0.1f);
         yield return new WaitForSeconds(0.15f);
         Vector3 posEff3 = new Vector3(posEff2.x + 0.5f, posEff2.y, posEff2.z);
         eff3.transform.localScale = new Vector3(1, 1, 1);
-        GameObject obj3 = Instantiate(eff1, posEff3, Quaternion.identity);
+        GameObject obj3 = Instantiate(eff3, posEff3, Quaternion.identity);
         Destroy(obj3, 0.1f);
     }
     public IEnumerator PlayEffectPowerAt2()
@@ -532,12 +530,12 @@ public class PlayerController : MonoBehaviour
         yield return new WaitForSeconds(0.15f);
         eff2.transform.localScale = new Vector3(-1, 1, 1);
         Vector3 posEff2 = new Vector3(posEff1.x -0.5f, posEff1.y, posEff1.z);
-        GameObject obj2 = Instantiate(eff1, posEff2, Quaternion.identity);
+        GameObject obj2 = Instantiate(eff2, posEff2, Quaternion.identity);
         Destroy(obj2, 0.1f);
         yield return new WaitForSeconds(0.15f);
         eff3.transform.localScale = new Vector3(-1, 1, 1);
         Vector3 posEff3 = new Vector3(posEff2.x - 0.5f, posEff2.y, posEff2.z);
-        GameObject obj3 = Instantiate(eff1, posEff3, Quaternion.identity);
+        GameObject obj3 = Instantiate(eff3, posEff3, Quaternion.identity);
         Destroy(obj3, 0.1f);
     }
 

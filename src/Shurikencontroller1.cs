@@ -21,7 +21,7 @@ public class Shurikencontroller1 : MonoBehaviour {
         // Moves only while the last throw faced right.
         if (PlayerController.instance.checkShuri)
         {
-            transform.Translate(Vector3.right * 15 * Time.deltaTime, Space.Self);
+            transform.Translate(Vector3.right * 15 * Time.deltaTime, Space.World);
             body.velocity = Vector2.right * 15 * Time.deltaTime;
         }
      

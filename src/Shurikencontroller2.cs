@@ -22,7 +22,7 @@ public class Shurikencontroller2 : MonoBehaviour {
         // Mirror of Shurikencontroller1: moves only while the last throw faced left.
         if (!PlayerController.instance.checkShuri)
         {
-            transform.Translate(Vector3.left * 15 * Time.deltaTime, Space.Self);
+            transform.Translate(Vector3.left * 15 * Time.deltaTime, Space.World);
             body.velocity = Vector2.left * 15 * Time.deltaTime;
         }
         // Called every frame, so it is destroyed about 1 s after its first Update.

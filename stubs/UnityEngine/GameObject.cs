@@ -73,6 +73,8 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) => Host.Send(this, methodName, new[] { value });
 
         public static GameObject FindGameObjectWithTag(string tag) => Host.objects.Find(o => o.tag == tag && Host.Running(o));
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.objects.FindAll(o => o.tag == tag && Host.Running(o)).ToArray();
     }
 
     public class Component : Object
