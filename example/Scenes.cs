@@ -93,12 +93,14 @@ public static class Scenes
     }
 
     /// <summary>
-    /// An enemy with its hit, slash and burst effects, watching the hero where it has a player field.
+    /// An enemy, or an enemy's prefab, with its hit, slash and burst effects (each tagged with its
+    /// field's name), watching the hero where it has a player field.
     /// </summary>
-    public static T Enemy<T>(GameObject player, float x, float y = 0, string tag = "enemy") where T : MonoBehaviour
+    public static T Enemy<T>(GameObject player, float x, float y = 0, string tag = "enemy", bool prefab = false) where T : MonoBehaviour
     {
-        var enemy = Make(typeof(T).Name, x, y, tag, typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(T)).GetComponent<T>();
-        foreach (var effect in new[] { "effectvacham", "effectchem", "effectNo" }) Host.SetField(enemy, effect, Prefab(effect));
+        var parts = new[] { typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(T) };
+        var enemy = (prefab ? Prefab(typeof(T).Name, tag, parts) : Make(typeof(T).Name, x, y, tag, parts)).GetComponent<T>();
+        foreach (var effect in new[] { "effectvacham", "effectchem", "effectNo" }) Host.SetField(enemy, effect, Prefab(effect, effect));
         typeof(T).GetField("player")?.SetValue(enemy, player);
         return enemy;
     }

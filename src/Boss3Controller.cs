@@ -36,8 +36,8 @@ public class Boss3Controller : MonoBehaviour
     public float fhealtboss3 = 1f;
 
     /// <summary>
-    /// When true, Update accumulates timedelay toward timewaiting; a Player contact sets it true
-    /// again.
+    /// When true, Update accumulates timedelay toward timewaiting; playeffect1 sets it true again
+    /// after its 15 second pause, and a Player contact sets it true early.
     /// </summary>
     bool k;
     public float timedelay;
@@ -59,7 +59,8 @@ public class Boss3Controller : MonoBehaviour
     /// </summary>
     public int dem = 1;
     /// <summary>
-    /// Counted elsewhere; when it reaches 2, Update resets it and advances dem.
+    /// Helpers of the current wave killed so far: each Tribe dropped by createEneny counts once
+    /// when it is destroyed. When it reaches 2, Update resets it and advances dem.
     /// </summary>
     public int demeneny;
     public Transform posEnd1, posEnd2, posEnd3, posEnd4, posEnd5;
@@ -113,8 +114,8 @@ public class Boss3Controller : MonoBehaviour
         {
            
             timedelay += Time.deltaTime;
-            // With timewaiting at 3, the eye effect fires about every 3 seconds, since k is set
-            // back to true as soon as the coroutine starts.
+            // With timewaiting at 3, the eye effect fires about every 18 seconds: the wait, then
+            // the 15 second pause in playeffect1.
             if (timedelay > timewaiting)
             {
                 k = false;
@@ -141,9 +142,6 @@ public class Boss3Controller : MonoBehaviour
 
     IEnumerator playeffect1()
     {
-        // Re-arming here, before any wait, restarts the Update timer at once; the 15 second wait
-        // at the end delays nothing.
-        k = true;
         yield return new WaitForSeconds(0);
 
         switch (dem)
@@ -160,6 +158,7 @@ public class Boss3Controller : MonoBehaviour
                 break;
         }
         yield return new WaitForSeconds(15);
+        k = true;
     }
     IEnumerator Playskill2()
     {
@@ -177,12 +176,14 @@ public class Boss3Controller : MonoBehaviour
         yield return new WaitForSeconds(2);
         GameObject k1= Instantiate(tribe, pos11.position, Quaternion.identity);
         k1.GetComponent<Tribe>().enabled = false;
+        k1.GetComponent<Tribe>().helper = true;
         k1.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         // Lowers the spawn by 0.5 units below pos11; with pos11 at y 2 the helper appears at y
         // 1.5.
         k1.transform.position = new Vector3(k1.transform.position.x, k1.transform.position.y-0.5f, k1.transform.position.z);
         GameObject k2 = Instantiate(tribe, pos22.position, Quaternion.identity);
         k2.GetComponent<Tribe>().enabled = false;
+        k2.GetComponent<Tribe>().helper = true;
         k2.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Dynamic;
         k2.transform.position = new Vector3(k2.transform.position.x, k2.transform.position.y-0.5f, k2.transform.position.z);
 

@@ -74,9 +74,8 @@ public class Org : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            // For the Player tag the hit effect spawns on the walker, while for Run it spawns on
-            // the colliding object.
-            GameObject a = Instantiate(effectvacham, transform.position, Quaternion.identity);
+            // The hit effect spawns on the colliding object, as for Run.
+            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(a, 1f);
             att = true;
             if (collision.gameObject.transform.position.x >= transform.position.x)

@@ -66,9 +66,9 @@ public class Run : MonoBehaviour
             // when read.
             StartCoroutine(QuaiNo(objq.transform));
             Destroy(objq, 0.3f);
-            // The enemy goes 0.1 s after the hit, so QuaiNo started on it (0.2 s delay) stops with
-            // it and the explosion never appears from this branch.
-            Destroy(gameObject, 0.1f);
+            // The enemy goes 0.3 s after the hit, so QuaiNo started on it (0.2 s delay) still
+            // spawns the explosion.
+            Destroy(gameObject, 0.3f);
             Debug.Log("here1");
         }
         if (collision.gameObject.tag == "jumpattack")
@@ -77,7 +77,7 @@ public class Run : MonoBehaviour
             GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
             StartCoroutine(QuaiNo(objq.transform));
             Destroy(objq, 0.3f);
-            Destroy(gameObject, 0.1f);
+            Destroy(gameObject, 0.3f);
             Debug.Log("here1");
         }
         if (collision.gameObject.tag == "powerattack")
@@ -86,7 +86,7 @@ public class Run : MonoBehaviour
             GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
             StartCoroutine(QuaiNo(objq.transform));
             Destroy(objq, 0.3f);
-            Destroy(gameObject, 0.1f);
+            Destroy(gameObject, 0.3f);
             Debug.Log("here1");
         }
         if (collision.gameObject.tag == "Player")
@@ -143,8 +143,8 @@ public class Run : MonoBehaviour
             GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
             StartCoroutine(QuaiNo(objq.transform));
             Destroy(objq, 0.3f);
-            Destroy(gameObject, 0.1f);
-            // The shuriken is removed at once, while the enemy lingers 0.1 s.
+            Destroy(gameObject, 0.3f);
+            // The shuriken is removed at once, while the enemy lingers 0.3 s.
             Destroy(collision.gameObject);
         }
     }

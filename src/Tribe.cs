@@ -17,6 +17,8 @@ public class Tribe : MonoBehaviour
     /// </summary>
     public float speed;
     public bool att;
+    // Set on the helpers that Boss3Controller drops; each counts once in its wave when destroyed.
+    public bool helper;
     Rigidbody2D body;
     public GameObject effectvacham;
     public GameObject effectchem;
@@ -114,8 +116,7 @@ public class Tribe : MonoBehaviour
             GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
             StartCoroutine(QuaiNo(objq.transform));
             Destroy(objq, 0.3f);
-            // Enemy lives 0.3 s, longer than QuaiNo's 0.2 s wait, so the explosion does appear,
-            // unlike in Run.
+            // Enemy lives 0.3 s, longer than QuaiNo's 0.2 s wait, so the explosion does appear.
             Destroy(gameObject, 0.3f);
         }
         if (collision.gameObject.tag == "jumpattack")
@@ -143,6 +144,13 @@ public class Tribe : MonoBehaviour
             Destroy(gameObject, 0.3f);
             // The shuriken is destroyed immediately and does not carry on to other targets.
             Destroy(collision.gameObject);
+        }
+    }
+    private void OnDestroy()
+    {
+        if (helper)
+        {
+            Boss3Controller.instance.demeneny++;
         }
     }
     private void OnTriggerEnter2D(Collider2D collision)

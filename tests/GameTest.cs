@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,6 +21,25 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         Host.keys.Clear();
     }
+
+    /// <summary>
+    /// Every object with the tag that runs in the coming seconds, frame by frame.
+    /// </summary>
+    protected static List<GameObject> Seen(string tag, float seconds)
+    {
+        var seen = new List<GameObject>();
+        for (int i = (int)(seconds / Host.step); i > 0; i--)
+        {
+            Host.Frame();
+            seen.AddRange(GameObject.FindGameObjectsWithTag(tag).Except(seen));
+        }
+        return seen;
+    }
+
+    /// <summary>
+    /// An attack or hazard with the tag, where it can touch what is at x.
+    /// </summary>
+    protected static GameObject Hit(string tag, float x = 0) => Scenes.Make(tag, x, 0, tag, typeof(SpriteRenderer));
 
     /// <summary>
     /// What the action prints on the console, where the ad stand-in reports its requests.
