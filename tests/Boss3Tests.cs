@@ -1,7 +1,4 @@
-using System;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class Boss3Tests : GameTest
@@ -13,21 +10,10 @@ public class Boss3Tests : GameTest
     {
         Scenes.SelectLevel();
         hero = Scenes.Level(-5);
-        boss = Scenes.Make("boss3", 5, 0, "boss", typeof(Animator), typeof(Boss3Controller)).GetComponent<Boss3Controller>();
-        int i = 0;
-        foreach (var field in typeof(Boss3Controller).GetFields())
-        {
-            Type[] parts = field.Name.StartsWith("effect2") ? new[] { typeof(BulletEffect2Boss3) }
-                : field.Name == "effect50" ? new[] { typeof(Effect50Boss3) }
-                : field.Name == "effect1" ? new[] { typeof(BulletEffect1Boss3) } : new Type[0];
-            if (field.FieldType == typeof(Transform)) field.SetValue(boss, Scenes.Make(field.Name, i++, -3).transform);
-            else if (field.Name == "tribe") boss.tribe = Scenes.Enemy<Tribe>(hero.gameObject, 0, 0, "tribe", prefab: true).gameObject;
-            else if (field.FieldType == typeof(GameObject)) field.SetValue(boss, Scenes.Prefab(field.Name, field.Name, parts));
-        }
+        boss = Boss<Boss3Controller>(hero);
         boss.posEye.position = new Vector3(5, 3, 0);
         boss.timewaiting = 3;
         boss.speedbullet = 1;
-        Host.SetField(boss, "healthBoss3", Scenes.Make("bar", 0, 0, "bar", typeof(Image)).GetComponent<Image>());
     }
 
     [Fact]
