@@ -25,6 +25,20 @@ public class HeroTests : GameTest
     }
 
     [Fact]
+    public void MovesByButtonOrArrowKeyFacingTheWayItGoes()
+    {
+        hero.moveRight(true);
+        Host.Run(0.5f);
+        hero.moveRight(false);
+        Assert.Equal(3.5f, hero.transform.position.x, 3);
+        Assert.Equal((0f, "Run"), (hero.transform.eulerAngles.y, hero.ani.state));
+        Host.keys.Add(KeyCode.LeftArrow);
+        Host.Run(0.5f);
+        Assert.Equal(0f, hero.transform.position.x, 3);
+        Assert.Equal(180f, hero.transform.eulerAngles.y);
+    }
+
+    [Fact]
     public void JumpsFromTheGroundBySpaceOrButtonAndWallContactGroundsIt()
     {
         Host.keys.Add(KeyCode.Space);
@@ -40,6 +54,26 @@ public class HeroTests : GameTest
         hero.Jump(true);
         Host.Frame();
         Assert.Equal(new Vector2(-4, 12), hero.mybody.velocity);
+    }
+
+    [Fact]
+    public void AttacksOnTheGroundAndOnceInTheAirEachJump()
+    {
+        hero.Attack(true);
+        Host.Frame();
+        Assert.Equal(("Attack", false), (hero.ani.state, hero.attack));
+        Assert.Equal("Attack", AudioManager.instance.soundSource.played[0].clip.name);
+
+        hero.Jump(true);
+        Host.Frame();
+        hero.Jump(false);
+        hero.Attack(true);
+        Host.Frame();
+        Assert.Equal("JumpAttack", hero.ani.state);
+        hero.SendMessage("PlayIdle");
+        hero.Attack(true);
+        Host.Frame();
+        Assert.Equal("Idle", hero.ani.state);
     }
 
     [Fact]
@@ -114,5 +148,58 @@ public class HeroTests : GameTest
         Assert.Equal(-1f, hero.transform.position.x);
         Host.Run(0.6f);
         Assert.Equal(Color.white, hero.GetComponent<SpriteRenderer>().color);
+    }
+
+    [Fact]
+    public void HealthAtZeroShowsGameOverAndAsksForAnAd()
+    {
+        Host.Collide(hero.gameObject, Hit("stoned"));
+        Assert.False(hero.gameover.activeSelf);
+        Assert.Contains("full-screen ad requested", Console(() => Host.Collide(hero.gameObject, Hit("stoned"))));
+        Assert.Equal((0f, true, 0f), (Health.fillAmount, hero.gameover.activeSelf, Time.timeScale));
+        Assert.Equal("hurt3", AudioManager.instance.soundSource.played[^1].clip.name);
+    }
+
+    [Fact]
+    public void DieZoneEndsTheGameAtOnceAndRemovesTheHero()
+    {
+        Host.Trigger(hero.gameObject, Hit("die"));
+        Assert.Equal((1f, 0f), (hero.healthPlayer, Health.fillAmount));
+        Assert.Equal((true, false, 0f), (hero.gameover.activeSelf, hero.gameObject.activeSelf, Time.timeScale));
+    }
+
+    [Fact]
+    public void FinishShowsTheWinAsksForAnAdAndRaisesProgress()
+    {
+        Scenes.SelectLevel();
+        PlayerPrefs.SetInt("idlv", 1);
+        var finish = Hit("finish");
+        Assert.Contains("full-screen ad requested", Console(() => Host.Trigger(hero.gameObject, finish)));
+        Assert.Equal((true, 2), (hero.wingame.activeSelf, PlayerPrefs.GetInt("idlv")));
+        Assert.Equal("wingame", AudioManager.instance.soundSource.played[^1].clip.name);
+        Host.Frame();
+        Assert.True(finish == null);
+    }
+
+    [Fact]
+    public void ForcePadThrowsTheHeroUp()
+    {
+        hero.force = 9;
+        hero.mybody.velocity = new Vector2(3, 0);
+        Host.Trigger(hero.gameObject, Hit("PosForce"));
+        Assert.Equal(new Vector2(0, 9), hero.mybody.velocity);
+    }
+
+    [Fact]
+    public void CameraFollowsTheHeroOnXAndY()
+    {
+        var camera = Scenes.Make("camera", 0, 0, "MainCamera", typeof(Follow));
+        camera.transform.position = new Vector3(0, 0, -10);
+        camera.GetComponent<Follow>().objectToFollow = hero.gameObject;
+        hero.transform.position = new Vector3(10, 2, 0);
+        Host.Run(0.5f);
+        Assert.InRange(camera.transform.position.x, 5, 9);
+        Host.Run(2);
+        Assert.True(Vector3.Distance(new Vector3(10, 2, -10), camera.transform.position) < 0.1f);
     }
 }
