@@ -97,11 +97,14 @@ public static class Scenes
     /// field's name), watching the hero where it has a player field.
     /// </summary>
     public static T Enemy<T>(GameObject player, float x, float y = 0, string tag = "enemy", bool prefab = false) where T : MonoBehaviour
+        => (T)Enemy(typeof(T), player, x, y, tag, prefab);
+
+    public static MonoBehaviour Enemy(Type type, GameObject player, float x, float y = 0, string tag = "enemy", bool prefab = false)
     {
-        var parts = new[] { typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(T) };
-        var enemy = (prefab ? Prefab(typeof(T).Name, tag, parts) : Make(typeof(T).Name, x, y, tag, parts)).GetComponent<T>();
+        var parts = new[] { typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), type };
+        var enemy = (MonoBehaviour)(prefab ? Prefab(type.Name, tag, parts) : Make(type.Name, x, y, tag, parts)).GetComponent(type);
         foreach (var effect in new[] { "effectvacham", "effectchem", "effectNo" }) Host.SetField(enemy, effect, Prefab(effect, effect));
-        typeof(T).GetField("player")?.SetValue(enemy, player);
+        type.GetField("player")?.SetValue(enemy, player);
         return enemy;
     }
 }

@@ -48,11 +48,13 @@ public abstract class GameTest
     /// 0, 1, 2 … under the boss) and a prefab for each GameObject field, tagged with the field's
     /// name and carrying the script that its shot, effect or helper runs.
     /// </summary>
-    protected static T Boss<T>(PlayerController hero) where T : MonoBehaviour
+    protected static T Boss<T>(PlayerController hero) where T : MonoBehaviour => (T)Boss(typeof(T), hero);
+
+    protected static MonoBehaviour Boss(Type type, PlayerController hero)
     {
         Scenes.Make("camera", 0, 0, "MainCamera", typeof(EZCameraShake.CameraShaker));
-        var boss = Scenes.Make(typeof(T).Name, 5, 0, "boss", typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(T)).GetComponent<T>();
-        var fields = typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        var boss = (MonoBehaviour)Scenes.Make(type.Name, 5, 0, "boss", typeof(Animator), typeof(Rigidbody2D), typeof(SpriteRenderer), type).GetComponent(type);
+        var fields = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
         int x = 0;
         foreach (var field in fields.Where(f => f.GetValue(boss) == null))
         {

@@ -48,6 +48,8 @@ namespace UnityEngine
             return default;
         }
 
+        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
+
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
         public Component AddComponent(Type type)
