@@ -2,6 +2,7 @@
 // each scene that the game asks for, runs it frame by frame, presses the hero's UI handlers as a
 // player would and reports the contacts that the physics engine would.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -47,6 +48,11 @@ SceneManager.sceneLoaded += (scene, mode) =>
     }
 };
 
+string Hidden()
+{
+    var locks = Enumerable.Range(2, 24).Where(n => !((GameObject)typeof(SelectLvl).GetField("khoa" + n).GetValue(select)).activeSelf);
+    return locks.Any() ? string.Join(", ", locks.Select(n => "khoa" + n)) : "none";
+}
 void Frames(Func<bool> until)
 {
     for (int i = 0; i < 600 && !until(); i++) Host.Frame();
@@ -64,7 +70,7 @@ SceneManager.LoadScene("Menu");
 Host.Frame();
 menu.GoPlay();
 Host.Frame();
-Console.WriteLine($"progress idlv {select.getLevel()}, lock khoa2 hidden: {!select.khoa2.activeSelf}");
+Console.WriteLine($"progress idlv {select.getLevel()}, hidden locks: {Hidden()}");
 ui.NextScene1();
 Host.Frame();
 Status("start");
@@ -112,4 +118,4 @@ ui.Home();
 Host.Frame();
 menu.GoPlay();
 Host.Frame();
-Console.WriteLine($"lock khoa2 hidden: {!select.khoa2.activeSelf}");
+Console.WriteLine($"progress idlv {select.getLevel()}, hidden locks: {Hidden()}");

@@ -81,6 +81,7 @@ public static class Scenes
         player.txtShu = new GameObject("shuriken count", typeof(Text)).GetComponent<Text>();
         player.posShuriken = Child(hero, "posShuriken", 0.5f);
         player.objPower = Child(hero, "objPower", 1f).gameObject;
+        player.poseff = Child(hero, "poseff", 1f);
         player.shuriken1 = Prefab("shuriken1", "shuriken", typeof(Rigidbody2D), typeof(Shurikencontroller1));
         player.shuriken2 = Prefab("shuriken2", "shuriken", typeof(Rigidbody2D), typeof(Shurikencontroller2));
         player.eff1 = Prefab("eff1", "powerattack");
