@@ -14,10 +14,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf { get; internal set; } = true;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
