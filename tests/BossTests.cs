@@ -15,10 +15,9 @@ public class BossTests : GameTest
     }
 
     /// <summary>
-    /// The states that the animator plays over the coming seconds, in order, with what was seen of
-    /// the objects with the tag.
+    /// The states that the animator plays over the coming seconds, in order.
     /// </summary>
-    static List<string> States(MonoBehaviour boss, float seconds, string tag, List<GameObject> seen)
+    static List<string> States(MonoBehaviour boss, float seconds)
     {
         var states = new List<string>();
         for (int i = (int)(seconds / Host.step); i > 0; i--)
@@ -26,7 +25,6 @@ public class BossTests : GameTest
             Host.Frame();
             string state = boss.GetComponent<Animator>().state;
             if (state != null && (states.Count == 0 || states[^1] != state)) states.Add(state);
-            foreach (var found in GameObject.FindGameObjectsWithTag(tag)) if (!seen.Contains(found)) seen.Add(found);
         }
         return states;
     }
@@ -52,9 +50,9 @@ public class BossTests : GameTest
     public void Boss1LoopsItsAttacksSummonsHelpersFiresSkill3AndCanBeBeaten()
     {
         var boss = Boss<Boss1Controller>(hero);
-        var effects = new List<GameObject>();
-        Assert.Equal(new[] { "skill2", "run", "skill1", "moveback", "stand1", "skill3", "jump1", "skill2" }, States(boss, 17, "effectskill2", effects));
-        Assert.Single(effects);
+        Assert.Single(Seen("effectskill2", 2));
+        Assert.Equal("skill2", boss.GetComponent<Animator>().state);
+        Assert.Equal(new[] { "skill2", "run", "skill1", "moveback", "stand1", "skill3", "jump1", "skill2" }, States(boss, 15));
 
         boss.SendMessage("createBigAndRun");
         boss.SendMessage("Effectskill3");
@@ -72,7 +70,7 @@ public class BossTests : GameTest
     public void Boss2LoopsGivesTheHeroEighteenShurikensFiresAVolleyAndCanBeBeaten()
     {
         var boss = Boss<Boss2Controller>(hero);
-        Assert.Equal(new[] { "skill1", "skill12", "skill2", "run", "stand", "skill3", "skill1" }, States(boss, 20, "bullet", new List<GameObject>()));
+        Assert.Equal(new[] { "skill1", "skill12", "skill2", "run", "stand", "skill3", "skill1" }, States(boss, 20));
         Assert.Equal(18, hero.shurikenInt);
 
         boss.SendMessage("createBulletSkill3");
@@ -95,7 +93,7 @@ public class BossTests : GameTest
         MonoBehaviour boss = Boss(type, hero);
         var loop = new[] { "skill1", "stand1", "skill12", "stand2", "skill13", "stand3", "move", "stand4", "skill2", "skill14",
             "skill21", "skill15", "stand5", "move1", "skill3", "stand6", "move2", "skill31", "stand7", "move3", "skill1" };
-        Assert.Equal(loop, States(boss, 49.5f, "boss", new List<GameObject>()));
+        Assert.Equal(loop, States(boss, 49.5f));
         HitsContactAndWin(boss, "playerattack", 0.1f);
     }
 

@@ -55,48 +55,31 @@ public class EnemyTests : GameTest
     static float Distance(Component a, Component b) => Vector3.Distance(a.transform.position, b.transform.position);
 
     [Theory]
-    [InlineData(typeof(Bat))]
-    [InlineData(typeof(Bat1))]
-    [InlineData(typeof(Bee))]
-    public void FlyersDiveAtTheHeroFlyBackHurtOnContactAndDieToAShuriken(Type type)
+    [InlineData(typeof(Bat), "shuriken")]
+    [InlineData(typeof(Bat1), "shuriken")]
+    [InlineData(typeof(Bee), "shuriken")]
+    [InlineData(typeof(Jelly), "jumpattack")]
+    public void DiversLungeAtTheHeroFallBackHurtOnContactAndDieToAttacks(Type type, string attack)
     {
-        MonoBehaviour flyer = Watcher(type, 7, 3);
-        Transform pos2 = (Transform)type.GetField("pos2").GetValue(flyer);
+        MonoBehaviour diver = Watcher(type, 7, 3);
+        Transform pos2 = (Transform)type.GetField("pos2").GetValue(diver);
         Host.Run(0.5f);
-        Assert.Equal(3f, Distance(flyer, hero), 1);
+        Assert.Equal(3f, Distance(diver, hero), 1);
         Host.Run(1.5f);
-        float back = Distance(flyer, pos2);
+        float back = Distance(diver, pos2);
         Host.Frame();
-        Assert.True(Distance(flyer, pos2) < back && back < 3);
+        Assert.True(Distance(diver, pos2) < back && back < 3);
 
         float x = hero.transform.position.x;
-        Host.Collide(flyer.gameObject, hero.gameObject);
+        Host.Collide(diver.gameObject, hero.gameObject);
         Assert.Equal(0.9f, hero.healthPlayer, 4);
         Assert.Equal(type != typeof(Bat1), hero.transform.position.x != x);
 
-        var shuriken = Hit("shuriken");
-        Host.Collide(flyer.gameObject, shuriken);
+        var hit = Hit(attack);
+        Host.Collide(diver.gameObject, hit);
         Assert.NotNull(GameObject.FindGameObjectWithTag("effectchem"));
         Assert.Single(Seen("effectNo", 0.35f));
-        Assert.True(flyer == null && shuriken == null);
-    }
-
-    [Fact]
-    public void JellyLungesFallsBackHurtsOnContactAndDiesToAttacks()
-    {
-        var jelly = (Jelly)Watcher(typeof(Jelly), 7, 3);
-        Host.Run(0.5f);
-        Assert.Equal(3f, Distance(jelly, hero), 1);
-        Host.Run(1.5f);
-        float back = Distance(jelly, jelly.pos2);
-        Host.Frame();
-        Assert.True(Distance(jelly, jelly.pos2) < back && back < 3);
-
-        Host.Collide(jelly.gameObject, hero.gameObject);
-        Assert.Equal(0.9f, hero.healthPlayer, 4);
-        Host.Collide(jelly.gameObject, Hit("jumpattack"));
-        Assert.Single(Seen("effectNo", 0.35f));
-        Assert.True(jelly == null);
+        Assert.True(diver == null && (attack != "shuriken" || hit == null));
     }
 
     MonoBehaviour Turret(Type type, Type shot, float x)

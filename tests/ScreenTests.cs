@@ -6,6 +6,19 @@ public class ScreenTests : GameTest
 {
     static string Active => SceneManager.GetActiveScene().name;
 
+    /// <summary>
+    /// Whether the action ends the program.
+    /// </summary>
+    static bool Quits(System.Action action)
+    {
+        bool quit = false;
+        System.Action quitting = () => quit = true;
+        Application.quitting += quitting;
+        action();
+        Application.quitting -= quitting;
+        return quit;
+    }
+
     [Fact]
     public void MenuPlayAsksForTheLevelSelectScene()
     {
@@ -46,12 +59,7 @@ public class ScreenTests : GameTest
         menu.Close();
         Assert.False(menu.popexit.activeSelf);
 
-        bool quit = false;
-        System.Action quitting = () => quit = true;
-        Application.quitting += quitting;
-        menu.Quit();
-        Application.quitting -= quitting;
-        Assert.True(quit);
+        Assert.True(Quits(menu.Quit));
     }
 
     [Fact]
@@ -99,12 +107,7 @@ public class ScreenTests : GameTest
         Scenes.UI().NextLoading();
         Assert.Equal("Loading", Active);
 
-        bool quit = false;
-        System.Action quitting = () => quit = true;
-        Application.quitting += quitting;
-        Scenes.UI().ExitGame();
-        Application.quitting -= quitting;
-        Assert.True(quit);
+        Assert.True(Quits(Scenes.UI().ExitGame));
     }
 
     [Theory]
