@@ -84,9 +84,9 @@ public static class Scenes
         player.poseff = Child(hero, "poseff", 1f);
         player.shuriken1 = Prefab("shuriken1", "shuriken", typeof(Rigidbody2D), typeof(Shurikencontroller1));
         player.shuriken2 = Prefab("shuriken2", "shuriken", typeof(Rigidbody2D), typeof(Shurikencontroller2));
-        player.eff1 = Prefab("eff1", "powerattack");
-        player.eff2 = Prefab("eff2", "powerattack");
-        player.eff3 = Prefab("eff3", "powerattack");
+        player.eff1 = Prefab("eff1", "powerattack", typeof(SpriteRenderer));
+        player.eff2 = Prefab("eff2", "powerattack", typeof(SpriteRenderer));
+        player.eff3 = Prefab("eff3", "powerattack", typeof(SpriteRenderer));
         player.bg = new GameObject("bg");
         player.gameover = ui.panelOver;
         player.wingame = ui.panelWin;

@@ -56,8 +56,11 @@ public class BossTests : GameTest
 
         boss.SendMessage("createBigAndRun");
         boss.SendMessage("Effectskill3");
-        Host.Run(1.3f);
-        Assert.Equal((2, 2), (GameObject.FindGameObjectsWithTag("bigEneny").Length, GameObject.FindGameObjectsWithTag("runEneny").Length));
+        Host.Run(0.5f);
+        Host.Collide(GameObject.FindGameObjectWithTag("bigEneny"), Hit("shuriken"));
+        Host.Run(0.8f);
+        Assert.Equal((1, 2), (GameObject.FindGameObjectsWithTag("bigEneny").Length, GameObject.FindGameObjectsWithTag("runEneny").Length));
+        Assert.Equal(new[] { "skill2", "run" }, States(boss, 1.5f));
         Assert.Equal(boss.poseffectskill3.position, GameObject.FindGameObjectWithTag("effectskill3").transform.position);
 
         var sword = Hit("playerattack", 3);
@@ -171,6 +174,11 @@ public class BossTests : GameTest
         Host.Collide(eye, shuriken);
         Assert.Equal(0.99f, boss.fhealtboss3, 4);
         Assert.Equal(new Color(1, 0, 0, 1), shuriken.GetComponent<SpriteRenderer>().color);
+        hero.PowerAttack(true);
+        Host.Run(0.05f);
+        Host.Collide(eye, GameObject.FindGameObjectWithTag("powerattack"));
+        Host.Run(19);
+        Assert.Equal((0.98f, "skill2"), (boss.fhealtboss3, boss.aniBoss.state));
         HitsContactAndWin(boss, "playerattack");
     }
 }

@@ -153,6 +153,7 @@ public class HeroTests : GameTest
     [Fact]
     public void HealthAtZeroShowsGameOverAndAsksForAnAd()
     {
+        Host.Collide(hero.gameObject, Hit("effectskill2"));
         Host.Collide(hero.gameObject, Hit("stoned"));
         Assert.False(hero.gameover.activeSelf);
         Assert.Contains("full-screen ad requested", Console(() => Host.Collide(hero.gameObject, Hit("stoned"))));

@@ -128,11 +128,23 @@ namespace UnityEngine
 
         internal bool Ready => !done && frame < Time.frameCount && Time.clock >= resumeAt - 1e-6;
 
+        /// <summary>
+        /// A step that throws ends the coroutine there, and the error is written to the console's
+        /// error stream, as the engine does.
+        /// </summary>
         internal void Step()
         {
             frame = Time.frameCount;
-            if (!routine.MoveNext()) done = true;
-            else resumeAt = routine.Current is WaitForSeconds wait ? Time.clock + wait.seconds : 0;
+            try
+            {
+                if (!routine.MoveNext()) done = true;
+                else resumeAt = routine.Current is WaitForSeconds wait ? Time.clock + wait.seconds : 0;
+            }
+            catch (Exception e)
+            {
+                done = true;
+                Console.Error.WriteLine(e);
+            }
         }
     }
 
