@@ -45,14 +45,14 @@ public class Big : MonoBehaviour
         if (this.transform.position.x <= min.position.x)
         {
             this.transform.eulerAngles = new Vector2(0, 180);
-            // Update always moves by Vector3.left * speed, so a negative speed walks right;
-            // flipping the sign reverses direction without touching Update.
-            speed = -speed;
+            // Update always moves by Vector3.left * speed, so a negative speed walks right; each
+            // bound sets the sign, so a later check still beyond it keeps the enemy walking back.
+            speed = -Mathf.Abs(speed);
         }
         if (this.transform.position.x >= max.position.x)
         {
             this.transform.eulerAngles = new Vector2(0, 0);
-            speed = -speed;
+            speed = Mathf.Abs(speed);
         }
         // Restarts itself to form an endless 0.5 s loop; it ends only when the object is
         // destroyed.

@@ -56,15 +56,15 @@ public class Org : MonoBehaviour
         if (transform.position.x <= min.position.x)
         {
             transform.eulerAngles = new Vector2(0, 180);
-            // Negating speed flips the direction; if it is still beyond the bound on the next
-            // check it flips back, so the bounds must leave room for half a second of movement.
-            speed = (-speed);
+            // A negative speed moves right, back from min; a later check still beyond min keeps
+            // it so.
+            speed = -Mathf.Abs(speed);
             ani.Play("move");
         }
         if (transform.position.x >= max.position.x)
         {
             transform.eulerAngles = new Vector2(0, 0);
-            speed = (-speed);
+            speed = Mathf.Abs(speed);
             ani.Play("move");
         }
         // Restarts itself to make an endless loop that ends only when this object is destroyed.

@@ -219,11 +219,10 @@ public class PlayerController : MonoBehaviour
         }
         #endregion
 
-        else if (Input.GetKey(KeyCode.Mouse2) || throwing == true)
+        else if (Input.GetKeyDown(KeyCode.Mouse2) || throwing == true)
         {
             // This branch runs only on frames without attack input. Its direction also sets
-            // checkShuri, which every star in flight reads, so a throw one way stops stars already
-            // flying the other way.
+            // checkShuri.
             Vector3 posRot = new Vector3(0, 180, 0);
             if (!attack )
             {        
@@ -239,8 +238,7 @@ public class PlayerController : MonoBehaviour
                 }
                 
                 ani.Play("Throwing");
-                // One tap gives one throw. Holding Mouse2 starts a new throw coroutine every
-                // frame.
+                // One tap or press of Mouse2 gives one throw.
                 throwing = false;
              }
         }

@@ -29,7 +29,7 @@ public class Run : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Positive speed moves left, negative moves right; Move flips the sign at the bounds.
+        // Positive speed moves left, negative moves right; Move sets the sign at the bounds.
         transform.position += Vector3.left * speed * Time.deltaTime;
     }
     /// <summary>
@@ -39,17 +39,17 @@ public class Run : MonoBehaviour
     IEnumerator Move()
     {
         yield return new WaitForSeconds(0.5f);
-        // Both checks run in one pass; if min and max overlap the speed could flip twice and stay
-        // unchanged.
+        // Both checks run in one pass; if min and max overlap the max check wins and the enemy
+        // walks left.
         if (transform.position.x <= min.position.x)
         {
             transform.eulerAngles = new Vector2(0, 180);
-            speed = -speed;
+            speed = -Mathf.Abs(speed);
         }
         if (transform.position.x >= max.position.x)
         {
             transform.eulerAngles = new Vector2(0, 0);
-            speed = -speed;
+            speed = Mathf.Abs(speed);
         }
         // Starts a fresh coroutine each cycle instead of looping, so patrolling continues until
         // the object is destroyed.

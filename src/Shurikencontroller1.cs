@@ -18,12 +18,9 @@ public class Shurikencontroller1 : MonoBehaviour {
     void Update () {
         // Spins 60 degrees per frame, so the spin rate depends on frame rate.
         transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + 60);
-        // Moves only while the last throw faced right.
-        if (PlayerController.instance.checkShuri)
-        {
-            transform.Translate(Vector3.right * 15 * Time.deltaTime, Space.World);
-            body.velocity = Vector2.right * 15 * Time.deltaTime;
-        }
+        // Flies right whichever way the hero faces or throws later.
+        transform.Translate(Vector3.right * 15 * Time.deltaTime, Space.World);
+        body.velocity = Vector2.right * 15 * Time.deltaTime;
      
         // Called every frame, so it is destroyed about 1 s after its first Update.
         Destroy(gameObject,1f);

@@ -19,12 +19,9 @@ public class Shurikencontroller2 : MonoBehaviour {
     void Update()
     {
         transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + 60);
-        // Mirror of Shurikencontroller1: moves only while the last throw faced left.
-        if (!PlayerController.instance.checkShuri)
-        {
-            transform.Translate(Vector3.left * 15 * Time.deltaTime, Space.World);
-            body.velocity = Vector2.left * 15 * Time.deltaTime;
-        }
+        // Mirror of Shurikencontroller1: flies left whichever way the hero faces or throws later.
+        transform.Translate(Vector3.left * 15 * Time.deltaTime, Space.World);
+        body.velocity = Vector2.left * 15 * Time.deltaTime;
         // Called every frame, so it is destroyed about 1 s after its first Update.
         Destroy(gameObject,1f);
     }

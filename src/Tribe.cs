@@ -47,13 +47,13 @@ public class Tribe : MonoBehaviour
         if (transform.position.x <= min.position.x)
         {
             transform.eulerAngles = new Vector2(0, 180);
-            speed = -speed;
+            speed = -Mathf.Abs(speed);
             ani.Play("move");
         }
         if (transform.position.x >= max.position.x)
         {
             transform.eulerAngles = new Vector2(0, 0);
-            speed = -speed;
+            speed = Mathf.Abs(speed);
             ani.Play("move");
         }
         // Restarted from inside itself so the check repeats for the object's lifetime.

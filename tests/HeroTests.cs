@@ -79,8 +79,9 @@ public class HeroTests : GameTest
     [Fact]
     public void ThrownStarsFlyStraightTheWayTheHeroFacesAndAreGoneAfterASecond()
     {
-        hero.ThrowingSuriken(true);
+        Host.keys.Add(KeyCode.Mouse2);
         Host.Run(0.55f);
+        Host.keys.Clear();
         Assert.Equal("7", hero.txtShu.text);
         var right = GameObject.FindGameObjectWithTag("shuriken").transform;
         Vector3 start = right.position;
@@ -90,10 +91,18 @@ public class HeroTests : GameTest
 
         Face(left: true);
         hero.ThrowingSuriken(true);
-        Host.Run(0.6f);
+        float x = right.position.x;
+        Host.Run(0.2f);
+        Assert.Equal(x + 3f, right.position.x, 2);
+        Host.Run(0.4f);
         var left = GameObject.FindGameObjectWithTag("shuriken").GetComponent<Shurikencontroller2>().transform;
         Assert.True(left.position.x < hero.transform.position.x - 1);
         Assert.True(right == null);
+        Face(left: false);
+        hero.ThrowingSuriken(true);
+        x = left.position.x;
+        Host.Run(0.2f);
+        Assert.Equal(x - 3f, left.position.x, 2);
         Host.Run(1);
         Assert.True(left == null);
     }

@@ -125,6 +125,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public static float Abs(float f) => Math.Abs(f);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }
 }
