@@ -76,7 +76,7 @@ public class Bat : MonoBehaviour
         {
             // Contact sends the bat back toward pos2 rather than staying on top of the player.
             status = 1;
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             // Chooses the hurt clip by the player's side relative to the bat, then applies
             // knockback of force 3 from the bat.
@@ -102,7 +102,7 @@ public class Bat : MonoBehaviour
         // send the bat back.
         if (collision.gameObject.tag == "run")
         {
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             if (collision.gameObject.transform.position.x >= this.transform.position.x)
             {
@@ -124,7 +124,7 @@ public class Bat : MonoBehaviour
         if (collision.gameObject.tag == "playerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             // The coroutine runs on this bat, which is destroyed after 0.3 s, so it must finish
             // within that; at 0.2 s it does.
             StartCoroutine(QuaiNo(gameEft.transform));
@@ -142,7 +142,7 @@ public class Bat : MonoBehaviour
         if (collision.gameObject.tag == "jumpattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -157,7 +157,7 @@ public class Bat : MonoBehaviour
         if (collision.gameObject.tag == "powerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -170,7 +170,7 @@ public class Bat : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -202,7 +202,7 @@ public class Bat : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         Debug.Log("@@");
-        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity);
         Destroy(obj, 0.2f);
 
     }

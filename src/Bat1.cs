@@ -72,7 +72,7 @@ public class Bat1 : MonoBehaviour
         {
             // Contact forces the return leg to pos2.
             status = 1;
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             // The hurt clip depends on which side of the bat the player stands; movement flags are
             // cleared, with no push applied.
@@ -95,7 +95,7 @@ public class Bat1 : MonoBehaviour
         // The "run" tag costs 0.1 health too but leaves the bat's state unchanged.
         if (collision.gameObject.tag == "run")
         {
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             if (collision.gameObject.transform.position.x >= this.transform.position.x)
             {
@@ -115,7 +115,7 @@ public class Bat1 : MonoBehaviour
         if (collision.gameObject.tag == "playerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             // The burst coroutine lives on this object, so its 0.2 s delay must stay under the 0.3
             // s destroy delay.
             StartCoroutine(QuaiNo(gameEft.transform));
@@ -132,7 +132,7 @@ public class Bat1 : MonoBehaviour
         if (collision.gameObject.tag == "jumpattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -147,7 +147,7 @@ public class Bat1 : MonoBehaviour
         if (collision.gameObject.tag == "powerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -160,7 +160,7 @@ public class Bat1 : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -190,7 +190,7 @@ public class Bat1 : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         Debug.Log("@@");
-        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity);
         Destroy(obj, 0.2f);
 
     }

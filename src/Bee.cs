@@ -73,7 +73,7 @@ public class Bee : MonoBehaviour
         {
             // Contact starts the return leg to pos2 and knocks the player back with force 3.
             status = 1;
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             // Hurt clip chosen by the player's side of the bee.
             if (collision.gameObject.transform.position.x >= this.transform.position.x)
@@ -97,7 +97,7 @@ public class Bee : MonoBehaviour
         // "run" contact hurts and pushes the player but does not change the bee's state.
         if (collision.gameObject.tag == "run")
         {
-            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
             Destroy(gameEft, 1f);
             if (collision.gameObject.transform.position.x >= this.transform.position.x)
             {
@@ -119,7 +119,7 @@ public class Bee : MonoBehaviour
         if (collision.gameObject.tag == "playerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             // The burst coroutine must finish before this bee is destroyed at 0.3 s; its 0.2 s
             // delay does.
             StartCoroutine(QuaiNo(gameEft.transform));
@@ -136,7 +136,7 @@ public class Bee : MonoBehaviour
         if (collision.gameObject.tag == "jumpattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -151,7 +151,7 @@ public class Bee : MonoBehaviour
         if (collision.gameObject.tag == "powerattack")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -164,7 +164,7 @@ public class Bee : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
             Vector3 effen = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity) as GameObject;
+            GameObject gameEft = Instantiate(effectchem, effen, Quaternion.identity);
             StartCoroutine(QuaiNo(gameEft.transform));
             Destroy(gameEft, 0.3f);
             Destroy(gameObject, 0.3f);
@@ -195,7 +195,7 @@ public class Bee : MonoBehaviour
     {
         yield return new WaitForSeconds(0.2f);
         Debug.Log("@@");
-        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity) as GameObject;
+        GameObject obj = Instantiate(effectNo, pos.position, Quaternion.identity);
         Destroy(obj, 0.2f);
 
     }

@@ -246,7 +246,7 @@ public class Boss1Controller : MonoBehaviour
     IEnumerator changeBody()
     {
         yield return new WaitForSeconds(0.1f);
-        bossBody.GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
+        bossBody.bodyType = RigidbodyType2D.Kinematic;
         
     }
     IEnumerator playSkill1()
@@ -291,7 +291,7 @@ public class Boss1Controller : MonoBehaviour
     }
     IEnumerator Effectskill3()
     {
-       GameObject bullet = Instantiate(effectskill3, poseffectskill3.position, Quaternion.identity);
+        Instantiate(effectskill3, poseffectskill3.position, Quaternion.identity);
         yield return new WaitForSeconds(2.5f);
 
     }

@@ -169,7 +169,7 @@ public class Boss2Controller : MonoBehaviour
         // All nine bullets spawn in the same frame at posBullet, after a single 0.5 s wait.
         for (int a = 1; a <= 9; a++)
         {
-            GameObject bullets = Instantiate(bullet, posBullet.position, Quaternion.identity);
+            Instantiate(bullet, posBullet.position, Quaternion.identity);
 
         }
     }

@@ -311,7 +311,7 @@ public class Boss3Controller : MonoBehaviour
     {
         yield return new WaitForSeconds(1.5f);
         // Not destroyed here; its lifetime is left to the effect50 prefab.
-        GameObject k8 = Instantiate(effect50, posEye.position, Quaternion.identity);
+        Instantiate(effect50, posEye.position, Quaternion.identity);
         yield return new WaitForSeconds(0.5f);
         GameObject k1= Instantiate(effect51, poseff5.position, Quaternion.identity);
         Destroy(k1, 1.5f);
@@ -420,17 +420,13 @@ public class Boss3Controller : MonoBehaviour
     /// </summary>
     public void ChangeColorBG(GameObject k1)
     {
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 0, 0, 1);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 0, 0, 1);
         StartCoroutine(ChangeColorbg1(k1));
     }
 
     IEnumerator ChangeColorbg1(GameObject k1)
     {
         yield return new WaitForSeconds(0.5f);
-        Color tmp11 = k1.GetComponent<SpriteRenderer>().color;
-        tmp11 = new Color(1, 1, 1, 1);
-        k1.GetComponent<SpriteRenderer>().color = tmp11;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
     }
 }

@@ -464,17 +464,13 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void ChangeColorBG(GameObject k1)
     {
-        Color c1 = k1.GetComponent<SpriteRenderer>().color;
-        c1 = new Color(1f, 0f, 0f, 1f);
-        k1.GetComponent<SpriteRenderer>().color = c1;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1f, 0f, 0f, 1f);
         StartCoroutine(ChangeColorbg1(k1));
     }
      IEnumerator ChangeColorbg1(GameObject k1)
     {
         yield return new WaitForSeconds (0.5f);
-        Color c1 = k1.GetComponent<SpriteRenderer>().color;
-        c1 = new Color(1f, 1f, 1f, 1f);
-        k1.GetComponent<SpriteRenderer>().color = c1;
+        k1.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
     }
     /// <summary>
     /// Unlike a die zone, this leaves the hero active.
