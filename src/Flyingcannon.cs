@@ -76,8 +76,8 @@ public class Flyingcannon : MonoBehaviour
         // The bullet is spawned at posFire's position at the end of the wait, not where it stood
         // when the shot was scheduled.
         yield return new WaitForSeconds(2f);
-            Vector3 del = new Vector3(posFire.transform.position.x, posFire.transform.position.y, 0);
-        Instantiate(bullet, del, Quaternion.identity);
+            Vector3 pos = new Vector3(posFire.transform.position.x, posFire.transform.position.y, 0);
+        Instantiate(bullet, pos, Quaternion.identity);
         // Re-arms the timer in Update; if this object is destroyed during the wait the coroutine
         // stops and no bullet spawns.
         k = true;
@@ -87,8 +87,8 @@ public class Flyingcannon : MonoBehaviour
     {
         if (collision.gameObject.tag == "playerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             // The 0.3 second delay keeps this object alive long enough for the QuaiNo coroutine,
@@ -97,16 +97,16 @@ public class Flyingcannon : MonoBehaviour
         }
         if (collision.gameObject.tag == "jumpattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
         }
         if (collision.gameObject.tag == "Player")
         {
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
             // The hurt animation depends on which side the player is on; both sides get the same
             // knockback force of 3 from this transform.
             if (collision.gameObject.transform.position.x >= transform.position.x)
@@ -131,8 +131,8 @@ public class Flyingcannon : MonoBehaviour
         if (collision.gameObject.tag == "Run")
         {
 
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
 
             if (collision.gameObject.transform.position.x >= transform.position.x)
             {
@@ -153,8 +153,8 @@ public class Flyingcannon : MonoBehaviour
         }
         if (collision.gameObject.tag == "powerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
@@ -162,8 +162,8 @@ public class Flyingcannon : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
 
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);

@@ -67,8 +67,8 @@ public class Jelly : MonoBehaviour
     {
         if (collision.gameObject.tag == "playerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             // Delayed by 0.3 seconds so the 0.2 second QuaiNo coroutine on this object can still
@@ -77,8 +77,8 @@ public class Jelly : MonoBehaviour
         }
         if (collision.gameObject.tag == "jumpattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
@@ -86,8 +86,8 @@ public class Jelly : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
 
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
             // Player to the right plays Hurt1, otherwise Hurt; knockback strength is 3 either way.
             if (collision.gameObject.transform.position.x >= transform.position.x)
             {
@@ -110,8 +110,8 @@ public class Jelly : MonoBehaviour
         if (collision.gameObject.tag == "Run")
         {
 
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
 
             if (collision.gameObject.transform.position.x >= transform.position.x)
             {
@@ -132,8 +132,8 @@ public class Jelly : MonoBehaviour
         }
         if (collision.gameObject.tag == "powerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
@@ -141,8 +141,8 @@ public class Jelly : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
 
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);

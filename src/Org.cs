@@ -75,8 +75,8 @@ public class Org : MonoBehaviour
         if (collision.gameObject.tag == "Player")
         {
             // The hit effect spawns on the colliding object, as for Run.
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
             att = true;
             if (collision.gameObject.transform.position.x >= transform.position.x)
             {
@@ -99,8 +99,8 @@ public class Org : MonoBehaviour
         if (collision.gameObject.tag == "Run")
         {
 
-            GameObject a = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
-            Destroy(a, 1f);
+            GameObject obj = Instantiate(effectvacham, collision.gameObject.transform.position, Quaternion.identity);
+            Destroy(obj, 1f);
 
             if (collision.gameObject.transform.position.x >= transform.position.x)
             {
@@ -121,8 +121,8 @@ public class Org : MonoBehaviour
         }
         if (collision.gameObject.tag == "playerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             // 0.3 seconds outlasts the 0.2 second wait in QuaiNo, so the second effect still
@@ -131,16 +131,16 @@ public class Org : MonoBehaviour
         }
         if (collision.gameObject.tag == "jumpattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
         }
         if (collision.gameObject.tag == "powerattack")
         {
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);
@@ -148,8 +148,8 @@ public class Org : MonoBehaviour
         if (collision.gameObject.tag == "shuriken")
         {
 
-            Vector3 debuffPos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject chemgoc = Instantiate(effectchem, debuffPos, Quaternion.identity);
+            Vector3 pos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
+            GameObject chemgoc = Instantiate(effectchem, pos, Quaternion.identity);
             StartCoroutine(QuaiNo(chemgoc.transform));
             Destroy(chemgoc, .3f);
             Destroy(this.gameObject, .3f);

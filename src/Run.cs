@@ -61,11 +61,11 @@ public class Run : MonoBehaviour
         {
             // Hit effect spawns half a unit above the enemy's pivot.
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
             // QuaiNo waits 0.2 s, and the hit effect lives 0.3 s, so its transform is still valid
             // when read.
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             // The enemy goes 0.3 s after the hit, so QuaiNo started on it (0.2 s delay) still
             // spawns the explosion.
             Destroy(gameObject, 0.3f);
@@ -74,18 +74,18 @@ public class Run : MonoBehaviour
         if (collision.gameObject.tag == "jumpattack")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
             Debug.Log("here1");
         }
         if (collision.gameObject.tag == "powerattack")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
             Debug.Log("here1");
         }
@@ -140,9 +140,9 @@ public class Run : MonoBehaviour
         {
             Debug.Log("@@");
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
             // The shuriken is removed at once, while the enemy lingers 0.3 s.
             Destroy(collision.gameObject);

@@ -113,34 +113,34 @@ public class Tribe : MonoBehaviour
         if (collision.gameObject.tag == "playerattack")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             // Enemy lives 0.3 s, longer than QuaiNo's 0.2 s wait, so the explosion does appear.
             Destroy(gameObject, 0.3f);
         }
         if (collision.gameObject.tag == "jumpattack")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
         }
         if (collision.gameObject.tag == "powerattack")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
         }
         if (collision.gameObject.tag == "shuriken")
         {
             Vector3 vt = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-            GameObject objq = Instantiate(effectchem, vt, Quaternion.identity);
-            StartCoroutine(QuaiNo(objq.transform));
-            Destroy(objq, 0.3f);
+            GameObject obj = Instantiate(effectchem, vt, Quaternion.identity);
+            StartCoroutine(QuaiNo(obj.transform));
+            Destroy(obj, 0.3f);
             Destroy(gameObject, 0.3f);
             // The shuriken is destroyed immediately and does not carry on to other targets.
             Destroy(collision.gameObject);
