@@ -167,16 +167,16 @@ public class PlayerController : MonoBehaviour
                     isGround = false;
                     ani.Play("Jump");
                     Vector3 posRot = new Vector3(0, 180, 0);
-                    // The launch is fixed at 4 across and 12 up, signed by facing. Because the
+                    // The launch is 4 across and jumphight up, signed by facing. Because the
                     // angle comparison is exact, any other yaw gives no launch.
                     if (transform.rotation.eulerAngles == Vector3.zero)
                     {
-                        mybody.velocity = new Vector2(4, 12);
+                        mybody.velocity = new Vector2(4, jumphight);
 
                     }
                     if (transform.rotation.eulerAngles == posRot)
                     {
-                        mybody.velocity = new Vector2(-4, 12);
+                        mybody.velocity = new Vector2(-4, jumphight);
 
                     }
                     isjump = false;
